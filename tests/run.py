@@ -35,6 +35,13 @@ def test_search_branches():
         assert error.code >= 500, error.code
 
 
+def test_page_wires_box_to_search():
+    with urllib.request.urlopen(BASE + "/", timeout=60) as response:
+        page = response.read().decode()
+    assert 'id="radAutoComplete"' in page and '"api/Data/Search"' in page, page
+    assert 'id="customText"' in page, page
+
+
 server = subprocess.Popen(["./serve"], cwd=os.path.dirname(os.path.abspath(__file__)) + "/..",
                           env=dict(os.environ, PORT=PORT), start_new_session=True)
 try:
