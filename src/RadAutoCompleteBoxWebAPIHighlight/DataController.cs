@@ -24,10 +24,9 @@ namespace RadAutoCompleteBoxWebAPIHighlight
             {
                 string textCompletion = context["Text"].ToString();
                 string customParameter = context["CustomParameter"].ToString();
-                // Despite the name, this only checks length: input shorter than two characters
-                // returns an empty item list before any data is built.
-                bool multipleWords = textCompletion.Length >= 2;
-                if (multipleWords == false)
+                // Input shorter than two characters returns an empty item list before any data is built.
+                bool longEnough = textCompletion.Length >= 2;
+                if (longEnough == false)
                 {
                     AutoCompleteBoxData emptyResults = new AutoCompleteBoxData();
                     emptyResults.Items = itemsData.ToArray();
