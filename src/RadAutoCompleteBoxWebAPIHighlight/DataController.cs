@@ -18,7 +18,7 @@ namespace RadAutoCompleteBoxWebAPIHighlight
             // The request body carries the box's context as a JSON string, so it is parsed a
             // second time here; this line sits outside the try, so a missing or malformed context
             // is not turned into an empty result.
-            dynamic context = (JsonConvert.DeserializeObject(data["context"].ToString()));
+            dynamic context = JsonConvert.DeserializeObject(data["context"].ToString());
             List<AutoCompleteBoxItemData> itemsData = new List<AutoCompleteBoxItemData>();
             try
             {
@@ -44,10 +44,9 @@ namespace RadAutoCompleteBoxWebAPIHighlight
                     Dictionary<string, object> attributes = new Dictionary<string, object>();
                     attributes.Add("LOGO_URL", "/" + dr["Image"]);
                     bool allInValue = true;
-                    string drValue = " ";
-                    // Columns 1 to 4 are Name, Id, Drinks and Drives; a row matches only when
-                    // every typed part occurs somewhere in these, case-insensitively.
-                    drValue = Convert.ToString(dr.ItemArray[1] + " " + dr.ItemArray[2] + " " + dr.ItemArray[3] + " " + dr.ItemArray[4]);
+                    // A row matches only when every typed part occurs somewhere in its Name, Id,
+                    // Drinks and Drives, case-insensitively.
+                    string drValue = dr["Name"] + " " + dr["Id"] + " " + dr["Drinks"] + " " + dr["Drives"];
                     //loop through completion strings
                     foreach (string s in completionParts)
                     {
@@ -150,7 +149,7 @@ namespace RadAutoCompleteBoxWebAPIHighlight
             // Group 1 is the whole alternation; empty-keyword matches add an empty red tag.
             if (match.Groups[1].Success)
             {
-                return ("<b style='color:red;'>" + HttpUtility.HtmlEncode(match.ToString()) + "</b>");
+                return "<b style='color:red;'>" + HttpUtility.HtmlEncode(match.ToString()) + "</b>";
             }
             else
                 return "";
