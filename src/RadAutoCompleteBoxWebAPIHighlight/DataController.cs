@@ -50,12 +50,8 @@ namespace RadAutoCompleteBoxWebAPIHighlight
                     //loop through completion strings
                     foreach (string s in completionParts)
                     {
-                        //if all contain the content
-                        if (drValue.ToLower().Contains(s.ToLower()))
-                        {
-
-                        }
-                        else
+                        //a part that the row does not contain rules the row out
+                        if (!drValue.ToLower().Contains(s.ToLower()))
                         {
                             allInValue = false;
                         }
